@@ -981,7 +981,7 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 					if(secureRelativeDocumentRoot != relativeDocumentRoot
 						&& this.secureRelativeDocumentRoot != String.Empty
 						&& this.secureRelativeDocumentRoot != null)
-						progressBar2.Maximum += (23 * 50) * 2;
+						progressBar2.Invoke(new MethodInvoker(delegate { progressBar2.Maximum += (23 * 50) * 2; }));
 
 					//==================
 					// transfer all files:
@@ -1152,9 +1152,9 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 					if(this.secureRelativeDocumentRoot != this.relativeDocumentRoot 
 						&& this.secureRelativeDocumentRoot != String.Empty
 						&& this.secureRelativeDocumentRoot != null) 
-						progressBar2.Value = 5650;
+						progressBar2.Invoke(new MethodInvoker(delegate { progressBar2.Value = 5650; }));
 					else
-						progressBar2.Value = 3350;
+						progressBar2.Invoke(new MethodInvoker(delegate { progressBar2.Value = 3350; }));
 					MessageBox.Show("Installation Successful!  Visit " + this.webSiteAddress + "/ecommerce_shopping_cart_software/admin/index.php to administrate your online store and visit " + this.webSiteAddress + "/ecommerce_shopping_cart_software/index.php to see your online store's catalog.  These links are available in your start menu as well.  Use your database username and database password to login to the admin.");
 				}
 			}
@@ -1303,7 +1303,7 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 		private void incrementProgressBar(int j)
 		{
 			for(int i = 0; i < j; i++)
-				progressBar2.PerformStep();
+				progressBar2.Invoke(new MethodInvoker(progressBar2.PerformStep));
 		}
 
 

@@ -133,7 +133,7 @@ namespace PHPInstallerAPI
 					} 
 				}
 				ftp . PutFile ( f.FullName, f.Name ) ; 
-				progressBar.PerformStep(); 
+				progressBar.Invoke(new MethodInvoker(progressBar.PerformStep)); 
 			}
 			catch( Exception ex )
 			{
@@ -178,7 +178,7 @@ namespace PHPInstallerAPI
 							} 
 						} // end if 
 						ftp . PutFile ( f.FullName, f.Name ) ; 
-						progressBar . PerformStep ( ) ; 
+						progressBar . Invoke ( new MethodInvoker ( progressBar.PerformStep ) ) ; 
 					} // end if ("connection timeout") 
 			} // end catch
 		} // end foreach 
