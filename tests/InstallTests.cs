@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using Xunit;
@@ -28,16 +29,13 @@ namespace InstallerTests
 			window.Close();
 		}
 	}
-}
 
-namespace InstallerTests
-{
 	/// <summary>One full install from the window to the local web host, shared by the checks below.</summary>
 	public class FullInstall
 	{
 		public readonly string Site = InstallerWindow.Host + "/htdocs/ecommerce_shopping_cart_software";
 		public readonly string SecureSite = InstallerWindow.Host + "/httpsdocs/ecommerce_shopping_cart_software";
-		public readonly System.Collections.Generic.List<string> Messages;
+		public readonly List<string> Messages;
 		public readonly string WorkFolder;
 
 		public FullInstall()
@@ -104,7 +102,7 @@ namespace InstallerTests
 			InstallerWindow window = new InstallerWindow();
 			window.Fill("databasePasswordInput", "wrong");
 			window.ClickInstall();
-			System.Collections.Generic.List<string> messages = window.AnswerMessagesUntil("Exception");
+			List<string> messages = window.AnswerMessagesUntil("Exception");
 			window.Close();
 			Assert.Contains("Database connection error.", messages[messages.Count - 1]);
 			Assert.Contains("define('DB_SERVER', '');", File.ReadAllText(InstallerWindow.Host + "/htdocs/ecommerce_shopping_cart_software/includes/configure.php"));
