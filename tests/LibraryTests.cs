@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.IO;
+using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using PHPInstallerAPI;
 using Xunit;
@@ -96,7 +97,22 @@ namespace InstallerTests
 		}
 
 		[Fact]
-		public void Refused_commands_and_a_wrong_login_throw()
+		public void transferDirectory_reports_a_file_that_does_not_upload()
+		{
+			InstallerWindow.ResetHost();
+			string local = Path.Combine(Path.GetTempPath(), "upload-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(local);
+			File.WriteAllText(local + "/GPL.txt", "text");
+			Directory.CreateDirectory(InstallerWindow.Host + "/htdocs/ecommerce_shopping_cart_software/GPL.txt");
+			errorHandler errors = new errorHandler();
+			FTPWrapper ftp = new FTPWrapper("127.0.0.1", "ftpuser", "ftppass", "21", errors, new httpWrapper(errors));
+			ftp.transferDirectory(local, "htdocs", new ProgressBar());
+			ftp.disconnect();
+			Assert.Contains("GPL.txt", errors.readError());
+		}
+
+		[Fact]
+		public void Refused_commands_a_wrong_login_and_a_closed_port_throw()
 		{
 			FTPWrapper ftp = Connect();
 			Assert.ThrowsAny<Exception>(() => ftp.changeDirectory("/no_such_folder"));
@@ -104,6 +120,7 @@ namespace InstallerTests
 			ftp.disconnect();
 			errorHandler errors = new errorHandler();
 			Assert.ThrowsAny<Exception>(() => new FTPWrapper("127.0.0.1", "ftpuser", "wrong", "21", errors, new httpWrapper(errors)));
+			Assert.ThrowsAny<Exception>(() => new FTPWrapper("127.0.0.1", "ftpuser", "ftppass", "1", errors, new httpWrapper(errors)));
 		}
 	}
 }

@@ -31,7 +31,7 @@ namespace PHPInstallerAPI
 
 		/// <summary>
 		/// Connects and logs in straight away, so construction throws if the host or credentials
-		/// fail. The port is stored but never passed to Connect.
+		/// fail; a failed login closes the connection first. An empty port means 21.
 		/// </summary>
 		public FTPWrapper( string inFtpAddress, 
 			               string inFtpUsername, 
@@ -51,15 +51,23 @@ namespace PHPInstallerAPI
 			} 
 			else 
 			{ 
-				ftpPort = null; 
+				ftpPort = "21"; 
 			} 
 
 			errors = inErrors; 
 			http = inHttp; 
 			// Timeout is in milliseconds: 600000 is ten minutes.
 			ftp.Timeout = 600000;
-			ftp.Connect ( ftpAddress ) ; 
-			ftp.Login ( ftpUsername, ftpPassword ) ; 
+			ftp.Connect ( ftpAddress, Int32.Parse ( ftpPort ) ) ; 
+			try
+			{
+				ftp.Login ( ftpUsername, ftpPassword ) ; 
+			}
+			catch
+			{
+				ftp.Disconnect ( ) ; 
+				throw; 
+			}
 				
 		} 
 
@@ -97,6 +105,7 @@ namespace PHPInstallerAPI
 		public void recurseDir(string sDir, ProgressBar progressBar) 
 		{ 
 			string subDir = null; 
+			string remoteDir = ftp.GetCurrentDirectory ( ) ; 
 			DirectoryInfo di = new DirectoryInfo(sDir); 
 			FileInfo[] files = di.GetFiles(); 
 			foreach (FileInfo f in files) 
@@ -137,16 +146,17 @@ namespace PHPInstallerAPI
 			}
 			catch( Exception ex )
 			{
-					// Only this exact message triggers one reconnect and retry; any other failure
-					// skips the file silently and the progress bar is not stepped for it.
-					if ( ex.ToString() == "Additional information: A connection attempt failed because the connected party did not properly respond after a period of time, or established connection failed because connected host has failed to respond" )
+					// Only a connection time-out triggers one reconnect and retry; any other failure
+					// is reported and the file is skipped.
+					if ( ex.ToString().IndexOf ( "A connection attempt failed because the connected party did not properly respond after a period of time, or established connection failed because connected host has failed to respond" ) >= 0 )
 					{
 						ftp.Disconnect(); 
 						Thread.Sleep(1000); 
-						// After reconnecting, the session is back in the login directory, not the
-						// folder being uploaded.
-						ftp.Connect (ftpAddress); 
+						// After reconnecting, the session is back in the login directory, so it
+						// returns to the folder being uploaded.
+						ftp.Connect (ftpAddress, Int32.Parse ( ftpPort ) ); 
 						ftp.Login(ftpUsername, ftpPassword); 
+						ftp.ChangeDirectory ( remoteDir ) ; 
 						Thread.Sleep(1000); 
 
 
@@ -180,6 +190,10 @@ namespace PHPInstallerAPI
 						ftp . PutFile ( f.FullName, f.Name ) ; 
 						progressBar . Invoke ( new MethodInvoker ( progressBar.PerformStep ) ) ; 
 					} // end if ("connection timeout") 
+					else
+					{
+						errors.reportError ( "Could not upload " + f.FullName + ": " + ex.ToString ( ) ) ; 
+					}
 			} // end catch
 		} // end foreach 
 

@@ -66,10 +66,10 @@ namespace Rebex.Net
 			get { return client.IsConnected ? FtpState.Ready : FtpState.Disconnected; }
 		}
 
-		public void Connect(string host)
+		public void Connect(string host, int port)
 		{
 			client.Host = host;
-			client.Port = 21;
+			client.Port = port;
 		}
 
 		/// <summary>FluentFTP connects and logs in as one step, so the connection is opened here.</summary>
@@ -95,6 +95,11 @@ namespace Rebex.Net
 		public void ChangeDirectory(string path)
 		{
 			Send("CWD " + path);
+		}
+
+		public string GetCurrentDirectory()
+		{
+			return client.GetWorkingDirectory();
 		}
 
 		public void CreateDirectory(string path)
