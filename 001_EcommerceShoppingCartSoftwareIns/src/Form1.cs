@@ -1459,8 +1459,15 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 				req.Method="GET";
 
 				System.IO.StreamReader reader = new System.IO.StreamReader(req.GetResponse().GetResponseStream());
-				string returnString = reader.ReadToEnd(); 
-				reader.Close(); // close the datastream
+				string returnString = null;
+				try
+				{
+					returnString = reader.ReadToEnd(); 
+				}
+				finally
+				{
+					reader.Close(); // close the datastream (and the response), also on a failed read
+				}
 
 				relativePath = returnString;
 

@@ -33,6 +33,7 @@ namespace PHPInstallerAPI
 			{ 
 				string directoryName = null;
 				string fileName = null;
+				FileStream streamWriter = null;
 				try 
 				{ 
 					// Runs before any directory or file is created, so an entry that resolves
@@ -55,7 +56,7 @@ namespace PHPInstallerAPI
 					// only their folder is created.
 					if ( fileName != String.Empty ) 
 					{ 
-						FileStream streamWriter = File.Create ( theEntry.Name ) ; 
+						streamWriter = File.Create ( theEntry.Name ) ; 
 
 						int size = 2048;
 
@@ -81,7 +82,12 @@ namespace PHPInstallerAPI
 				catch ( Exception ex ) 
 				{ 
 					// Any failure stops the whole extraction; entries already written stay on
-					// disk.
+					// disk. The archive and the file being written are closed first.
+					if ( streamWriter != null ) 
+					{ 
+						streamWriter.Close() ; 
+					} 
+					S.Close();
 					throw new Exception
 						( ex . ToString ( ) + "\n\n\n" 
 						  + "Compression was processing filename: " + theEntry . Name 

@@ -42,9 +42,15 @@ namespace PHPInstallerAPI
 				StreamReader streamReader = new StreamReader ( reqGET.GetResponse ( ) . GetResponseStream ( )  ); 
 
 				// Save it in a tempoary buffer so we don't return an empty instance 
-				// on an error... 
-				buffer = streamReader . ReadToEnd ( ); 
-				streamReader.Close ( ) ; 
+				// on an error... Closing the reader also releases the response.
+				try
+				{
+					buffer = streamReader . ReadToEnd ( ); 
+				}
+				finally
+				{
+					streamReader.Close ( ) ; 
+				}
 			} 
 			catch ( Exception ex ) 
 			{ 
