@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -37,16 +38,21 @@ namespace InstallerTests
 		public readonly string SecureSite = InstallerWindow.Host + "/httpsdocs/ecommerce_shopping_cart_software";
 		public readonly List<string> Messages;
 		public readonly string WorkFolder;
+		public readonly string ServerLogs = "";
 
 		public FullInstall()
 		{
 			InstallerWindow.ResetHost();
+			string[] logs = { "/var/lib/webhost/http.log", "/var/lib/webhost/https.log" };
+			long[] logStarts = Array.ConvertAll(logs, log => new FileInfo(log).Length);
 			InstallerWindow window = new InstallerWindow();
 			WorkFolder = window.WorkFolder;
 			window.Fill();
 			window.ClickInstall();
 			Messages = window.AnswerMessagesUntil("Installation");
 			window.Close();
+			for (int i = 0; i < logs.Length; i++)
+				ServerLogs += File.ReadAllText(logs[i]).Substring((int)logStarts[i]);
 		}
 	}
 
@@ -67,9 +73,10 @@ namespace InstallerTests
 			Assert.Contains("define('DB_DATABASE', 'ecommerce_shopping_cart_software');", File.ReadAllText(install.Site + "/admin/includes/configure.php"));
 			Assert.Equal("444\n444\n777\n", InstallerWindow.Run("stat", "-c %a " + install.Site + "/includes/configure.php "
 				+ install.Site + "/admin/includes/configure.php " + install.Site + "/images"));
-			Assert.Equal("EMAIL_FROM\tann@example.com\nSTORE_COUNTRY\t223\nSTORE_NAME\tCorner Shop\nSTORE_NAME_ADDRESS\t1 High Street\n"
+			Assert.Equal("EMAIL_FROM\tann@example.com\nSTORE_COUNTRY\t223\nSTORE_NAME\tCorner Shop & Deli\nSTORE_NAME_ADDRESS\t1 High Street #2\n"
 				+ "STORE_OWNER\tAnn Owner\nSTORE_OWNER_EMAIL_ADDRESS\tann@example.com\nSTORE_ZONE\t57\n",
 				InstallerWindow.Sql("SELECT * FROM ecommerce_shopping_cart_software.configuration ORDER BY 1"));
+			Assert.DoesNotContain("db_password", install.ServerLogs);
 			Assert.False(Directory.Exists(install.Site + "/install"));
 			Assert.False(File.Exists(install.Site + "/installation_instructions.txt"));
 			Assert.False(File.Exists(install.Site + "/GPL.txt"));

@@ -79,8 +79,8 @@ namespace InstallerTests
 				{ "FTPServerInput", "127.0.0.1" }, { "FTPUsernameInput", "ftpuser" }, { "FTPPasswordInput", "ftppass" },
 				{ "webSiteAddressInput", "http://localhost/" }, { "databaseNameInput", "ecommerce_shopping_cart_software" },
 				{ "databaseUsernameInput", "shop" }, { "databasePasswordInput", "secret" }, { "databaseServerInput", "localhost" },
-				{ "storeNameInput", "Corner Shop" }, { "storeOwnerInput", "Ann Owner" }, { "storeOwnerEmailInput", "ann@example.com" },
-				{ "storeAddressInput", "1 High Street" }, { "storeCountryInput", "United States" }, { "storeZoneInput", "Texas" },
+				{ "storeNameInput", "Corner Shop & Deli" }, { "storeOwnerInput", "Ann Owner" }, { "storeOwnerEmailInput", "ann@example.com" },
+				{ "storeAddressInput", "1 High Street #2" }, { "storeCountryInput", "United States" }, { "storeZoneInput", "Texas" },
 			};
 			for (int i = 0; i < overrides.Length; i += 2)
 				fields[overrides[i]] = overrides[i + 1];

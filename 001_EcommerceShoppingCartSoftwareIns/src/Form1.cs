@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
+using System.Collections.Specialized;
 using System.Threading;
 using PHPInstallerAPI;
 
@@ -1485,19 +1486,26 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 		}
 
 		
+		// The database details (also the admin login) are posted in the request body, encoded,
+		// so that they stay out of addresses and server logs.
+		private NameValueCollection getDatabaseSettings()
+		{
+			NameValueCollection settings = new NameValueCollection();
+			settings.Add("db_server", this.databaseServer);
+			settings.Add("db_username", this.databaseUsername);
+			settings.Add("db_password", this.databasePassword);
+			settings.Add("db_database", this.databaseName);
+			return settings;
+		}
+
+
 		private void testDatabase()
 		{
 			// actually, this function will test the database and create it if needed
-			string dbActive = this.http.getRequest(
+			string dbActive = this.http.postRequest(
 				this.webSiteAddress
-				+ "/ecommerce_shopping_cart_software/install/test_database.php?db_server="
-				+ this.databaseServer
-				+ "&db_username="
-				+ this.databaseUsername
-				+ "&db_password="
-				+ this.databasePassword
-				+ "&db_database="
-				+ this.databaseName);
+				+ "/ecommerce_shopping_cart_software/install/test_database.php",
+				this.getDatabaseSettings());
 
 			if(errors.doErrorsExist() == true)
 			{
@@ -1559,15 +1567,9 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 			}
 
 			// get result of writing configure files:
-			string writeConfiguresResult = this.http.getRequest(this.webSiteAddress
-				+ "/ecommerce_shopping_cart_software/install/write_configures_and_import_data.php?db_server="
-				+ this.databaseServer
-				+ "&db_username="
-				+ this.databaseUsername
-				+ "&db_password="
-				+ this.databasePassword
-				+ "&db_database="
-				+ this.databaseName);
+			string writeConfiguresResult = this.http.postRequest(this.webSiteAddress
+				+ "/ecommerce_shopping_cart_software/install/write_configures_and_import_data.php",
+				this.getDatabaseSettings());
 
 			if(errors.doErrorsExist() == true)
 			{
@@ -1604,15 +1606,9 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 				}
 				
 				// get result of writing configure files:
-				string writeConfiguresResult1 = this.http.getRequest(this.webSiteAddress.Replace("http://", "https://")
-					+ "/ecommerce_shopping_cart_software/install/write_configures_and_import_data_ssl.php?db_server="
-					+ this.databaseServer
-					+ "&db_username="
-					+ this.databaseUsername
-					+ "&db_password="
-					+ this.databasePassword
-					+ "&db_database="
-					+ this.databaseName);
+				string writeConfiguresResult1 = this.http.postRequest(this.webSiteAddress.Replace("http://", "https://")
+					+ "/ecommerce_shopping_cart_software/install/write_configures_and_import_data_ssl.php",
+					this.getDatabaseSettings());
 
 				if(errors.doErrorsExist() == true)
 				{
@@ -1633,29 +1629,16 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 
 		private void writeStoreSettings()
 		{
-			this.http.getRequest(this.webSiteAddress
-				+ "/ecommerce_shopping_cart_software/install/store_settings.php?store_name="
-				+ this.storeNameInput.Text
-				+ "&store_owner="
-				+ this.storeOwnerInput.Text
-				+ "&store_owner_email="
-				+ this.storeOwnerEmailInput.Text
-				+ "&email_from="
-				+ this.storeOwnerEmailInput.Text
-				+ "&store_country="
-				+ this.getCountry(this.storeCountryInput.Text)
-				+ "&store_zone="
-				+ this.getZone(this.storeZoneInput.Text)
-				+ "&db_server="
-				+ this.databaseServer
-				+ "&db_username="
-				+ this.databaseUsername
-				+ "&db_password="
-				+ this.databasePassword
-				+ "&store_name_address="
-				+ this.storeAddressInput.Text
-				+ "&db_database="
-				+ this.databaseName);
+			NameValueCollection settings = this.getDatabaseSettings();
+			settings.Add("store_name", this.storeNameInput.Text);
+			settings.Add("store_owner", this.storeOwnerInput.Text);
+			settings.Add("store_owner_email", this.storeOwnerEmailInput.Text);
+			settings.Add("email_from", this.storeOwnerEmailInput.Text);
+			settings.Add("store_country", this.getCountry(this.storeCountryInput.Text));
+			settings.Add("store_zone", this.getZone(this.storeZoneInput.Text));
+			settings.Add("store_name_address", this.storeAddressInput.Text);
+			this.http.postRequest(this.webSiteAddress
+				+ "/ecommerce_shopping_cart_software/install/store_settings.php", settings);
 
 			if(errors.doErrorsExist() == true)
 			{
