@@ -49,6 +49,7 @@ namespace InstallerTests
 			WorkFolder = window.WorkFolder;
 			window.Fill();
 			window.ClickInstall();
+			window.ClickInstall();
 			Messages = window.AnswerMessagesUntil("Installation");
 			window.Close();
 			for (int i = 0; i < logs.Length; i++)

@@ -74,6 +74,7 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 		private errorHandler errors;
 		private FTPWrapper ftp;
 		private httpWrapper http;
+		private Thread installProcess = null;
 
 		private System.ComponentModel.Container components = null;
 
@@ -883,15 +884,17 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 
 		private void button1_Click(object sender, System.EventArgs e)
 		{
+			// one installation at a time: a click while one runs is ignored
+			if(installProcess != null && installProcess.IsAlive)
+				return;
+
 			// change label
 			infoLabel.Text = "Please fill in the following fields and click install to install Ecommerce Shopping Cart Software to your remote unix or linux web server (may work with Windows(R) servers - not tested).  If you don\'t know any of this information, your web host can give it to you.  " +
 				"You\'ll need to create the database and database user before running this program.  Your web host can help with this as well.  You need 10 Megabytes free on your web server to install this program.  Installation takes about 30 minutes on a DSL line, and about 2 hours on a dial up line.  To visit your online store and online store administration, use the \"Start Menu->Ecommerce Shopping Cart Software\" shortcuts.  Your admin username and password are the same as the database username and password you enter here.";
 
 			// initialize threaded installation process:
 			ThreadStart doingWork = new ThreadStart(doWork);
-			Thread installProcess = new Thread(doingWork);
-
-			installProcess.Start();
+			installProcess = new Thread(doingWork);
 
 
 			// initialize progress bar:
@@ -900,13 +903,17 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 			progressBar2.Maximum = 100 * 33 + 50;
 			progressBar2.Step = 1;
 			progressBar2.Value = 1;
+
+			// start only once the progress bar is set up
+			installProcess.Start();
 		}
 
 		private void doWork()
 		{
 			try 
 			{
-				if(this.validateInput() == true)
+				// the form is read and marked on the window's own thread
+				if((bool)this.Invoke(new Func<bool>(this.validateInput)) == true)
 				{
 					//==================
 					// get all form input:
