@@ -1007,9 +1007,10 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 
 
 					ftp.transferDirectory(escsDirectory, relativeDocumentRoot, progressBar2);
+					// a file that did not upload stops the installation
 					if(this.errors.doErrorsExist() == true)
 					{
-						MessageBox.Show(errors.readError());
+						throw new Exception(errors.readError());
 					}
 
 					//==================
@@ -1041,7 +1042,7 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 					}
 					if(this.errors.doErrorsExist() == true)
 					{
-						MessageBox.Show(errors.readError());
+						throw new Exception(errors.readError());
 					}
 
 
@@ -1168,6 +1169,9 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 			}
 			catch (Exception ex)
 			{
+				// whatever step failed, the FTP connection is closed
+				if(this.ftp != null)
+					this.ftp.disconnect();
 				MessageBox.Show(ex.ToString());
 			}
 
