@@ -1344,14 +1344,14 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 			if(System.IO.Directory.Exists("c:\\documents and settings\\all users\\start menu\\programs\\Ecommerce Shopping Cart Software") == false)
 				System.IO.Directory.CreateDirectory("c:\\documents and settings\\all users\\start menu\\programs\\Ecommerce Shopping Cart Software");
 
-			if(System.IO.File.Exists("c:\\documents and settings\\all users\\start menu\\programs\\Ecommerce Shopping Cart Software\\ecommerce_shopping_cart_software_admin.url") == false)
+			if(System.IO.File.Exists("c:\\documents and settings\\all users\\start menu\\programs\\Ecommerce Shopping Cart Software\\Ecommerce Shopping Cart Software Admin.url") == false)
 			{
 				System.IO.StreamWriter tw = new System.IO.StreamWriter("c:\\documents and settings\\all users\\start menu\\programs\\Ecommerce Shopping Cart Software\\Ecommerce Shopping Cart Software Admin.url");
 				tw.Write("[DEFAULT]\nBASEURL=" + this.webSiteAddress + "/ecommerce_shopping_cart_software/admin/index.php\n[InternetShortcut]\nURL=" + this.webSiteAddress + "/ecommerce_shopping_cart_software/admin/index.php\nModified=3028D9E8D684C40138");
 				tw.Close();
 			}
 
-			if(System.IO.File.Exists("c:\\documents and settings\\all users\\start menu\\programs\\Ecommerce Shopping Cart Software\\ecommerce_shopping_cart_software.url") == false)
+			if(System.IO.File.Exists("c:\\documents and settings\\all users\\start menu\\programs\\Ecommerce Shopping Cart Software\\Ecommerce Shopping Cart Software Catalog.url") == false)
 			{
 				System.IO.StreamWriter tw = new System.IO.StreamWriter("c:\\documents and settings\\all users\\start menu\\programs\\Ecommerce Shopping Cart Software\\Ecommerce Shopping Cart Software Catalog.url");
 				tw.Write("[DEFAULT]\nBASEURL=" + this.webSiteAddress + "/ecommerce_shopping_cart_software/index.php\n[InternetShortcut]\nURL=" + this.webSiteAddress + "/ecommerce_shopping_cart_software/index.php\nModified=3028D9E8D684C40138");
@@ -1359,7 +1359,7 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 			}
 
 			// desktop links:
-			if(System.IO.File.Exists("c:\\documents and settings\\all users\\start menu\\desktop\\ecommerce_shopping_cart_software_admin.url") == false)
+			if(System.IO.File.Exists("c:\\documents and settings\\all users\\desktop\\Ecommerce Shopping Cart Software Admin.url") == false)
 			{
 				System.IO.StreamWriter tw = new System.IO.StreamWriter("c:\\documents and settings\\all users\\desktop\\Ecommerce Shopping Cart Software Admin.url");
 				tw.Write("[DEFAULT]\nBASEURL=" + this.webSiteAddress + "/ecommerce_shopping_cart_software/admin/index.php\n[InternetShortcut]\nURL=" + this.webSiteAddress + "/ecommerce_shopping_cart_software/admin/index.php\nModified=3028D9E8D684C40138");
