@@ -7,7 +7,7 @@ packages="mono-devel libmono-system-windows-forms4.0-cil xvfb"
 dpkg -s $packages >/dev/null 2>&1 || { apt-get update -qq; DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $packages >/dev/null; }
 dotnet build -v q -nologo EcommerceShoppingCartSoftware.slnx
 stubs/webhost.sh
-cd 001_EcommerceShoppingCartSoftwareIns/bin/Debug/net48
+cd EcommerceShoppingCartSoftwareInstallerUI/bin/Debug/net48
 # The Windows profile folders that the Start Menu and desktop shortcuts are written into.
 mkdir -p "c:/documents and settings/all users/start menu/programs/Ecommerce Shopping Cart Software" \
          "c:/documents and settings/all users/desktop"
