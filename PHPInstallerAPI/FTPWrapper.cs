@@ -268,8 +268,8 @@ namespace PHPInstallerAPI
 			ftp . RemoveDirectory ( location ) ; 
 		} 
 		// Now go in and get all files and delete them... 
-		FtpList lseries = ftp.GetList() ; 
-		foreach ( FtpItem item in lseries ) 
+		FtpList installList = ftp.GetList() ; 
+		foreach ( FtpItem item in installList ) 
 		{ 
 			if ( item . IsFile ) 
 			{ 
@@ -302,13 +302,13 @@ namespace PHPInstallerAPI
 		// Names are used as absolute paths from the FTP root, so this assumes the listing is of
 		// the root.
 		string[] dirs = lst.GetFiles("*"); 
-		foreach ( string localDir in dirs ) 
+		foreach ( string remoteDir in dirs ) 
 		{ 
 			try 
 			{ 
 				try 
 				{ 
-					ftp . ChangeDirectory ( "/" + localDir ); 
+					ftp . ChangeDirectory ( "/" + remoteDir ); 
 
 					if ( deleteFiles ) 
 					{ 

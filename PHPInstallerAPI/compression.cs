@@ -15,11 +15,11 @@ namespace PHPInstallerAPI
 		/// </summary>
 		public void unzipFile ( string inputFileName ) 
 		{ 
-			ZipInputStream S = null;
+			ZipInputStream zipStream = null;
 			try
 			{
 				// Wraps an open failure so the message names the archive that could not be read.
-				S = new ZipInputStream ( File . OpenRead ( inputFileName ) ) ; 
+				zipStream = new ZipInputStream ( File . OpenRead ( inputFileName ) ) ; 
 			}
 			catch ( Exception ex )
 			{
@@ -29,11 +29,11 @@ namespace PHPInstallerAPI
 			}
 			ZipEntry theEntry;
 			bool extractDirectories = true;
-			while ((theEntry = S.GetNextEntry()) != null) 
+			while ((theEntry = zipStream.GetNextEntry()) != null) 
 			{ 
 				string directoryName = null;
 				string fileName = null;
-				FileStream streamWriter = null;
+				FileStream outputStream = null;
 				try 
 				{ 
 					// Runs before any directory or file is created, so an entry that resolves
@@ -56,7 +56,7 @@ namespace PHPInstallerAPI
 					// only their folder is created.
 					if ( fileName != String.Empty ) 
 					{ 
-						streamWriter = File.Create ( theEntry.Name ) ; 
+						outputStream = File.Create ( theEntry.Name ) ; 
 
 						int size = 2048;
 
@@ -65,10 +65,10 @@ namespace PHPInstallerAPI
 						{ 
 							// Read returns 0 at the end of the current entry, which ends the copy
 							// loop for that entry.
-							size = S.Read(data, 0, data.Length);
+							size = zipStream.Read(data, 0, data.Length);
 							if (size > 0) 
 							{ 
-								streamWriter.Write(data, 0, size);
+								outputStream.Write(data, 0, size);
 							}
 							else 
 							{ 
@@ -76,25 +76,25 @@ namespace PHPInstallerAPI
 							}
 
 						} 
-						streamWriter.Close() ; 
+						outputStream.Close() ; 
 					} 
 				} 
 				catch ( Exception ex ) 
 				{ 
 					// Any failure stops the whole extraction; entries already written stay on
 					// disk. The archive and the file being written are closed first.
-					if ( streamWriter != null ) 
+					if ( outputStream != null ) 
 					{ 
-						streamWriter.Close() ; 
+						outputStream.Close() ; 
 					} 
-					S.Close();
+					zipStream.Close();
 					throw new Exception
 						( ex . ToString ( ) + "\n\n\n" 
 						  + "Compression was processing filename: " + theEntry . Name 
 						  + " when the error occurred." ) ; 
 				} 
 			}  // end while 
-			S.Close();
+			zipStream.Close();
 				
 		} 
 
