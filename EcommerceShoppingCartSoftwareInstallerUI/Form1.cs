@@ -84,7 +84,7 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 			try 
 			{
 				// read the target directory if it was passed in
-				this.targetDirectory = args[0].ToString(); 
+				this.targetDirectory = args[0]; 
 			}
 			catch{}
 		}
@@ -893,8 +893,7 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 				"You\'ll need to create the database and database user before running this program.  Your web host can help with this as well.  You need 10 Megabytes free on your web server to install this program.  Installation takes about 30 minutes on a DSL line, and about 2 hours on a dial up line.  To visit your online store and online store administration, use the \"Start Menu->Ecommerce Shopping Cart Software\" shortcuts.  Your admin username and password are the same as the database username and password you enter here.";
 
 			// initialize threaded installation process:
-			ThreadStart doingWork = new ThreadStart(doWork);
-			installProcess = new Thread(doingWork);
+			installProcess = new Thread(new ThreadStart(doWork));
 
 
 			// initialize progress bar:
@@ -955,7 +954,7 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 						// directory already exists, so delete it
 						System.IO.Directory.Delete(escsDirectory, true);
 					}
-					c.unzipFile(System.Environment.CurrentDirectory.ToString() + "\\ecommerce_shopping_cart_software_0_8_0.zip");
+					c.unzipFile(System.Environment.CurrentDirectory + "\\ecommerce_shopping_cart_software_0_8_0.zip");
 
 
 
@@ -1158,12 +1157,7 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 					//==================
 					// complete:
 					//==================
-					if(this.secureRelativeDocumentRoot != this.relativeDocumentRoot 
-						&& this.secureRelativeDocumentRoot != String.Empty
-						&& this.secureRelativeDocumentRoot != null) 
-						progressBar2.Invoke(new MethodInvoker(delegate { progressBar2.Value = 5650; }));
-					else
-						progressBar2.Invoke(new MethodInvoker(delegate { progressBar2.Value = 3350; }));
+					progressBar2.Invoke(new MethodInvoker(delegate { progressBar2.Value = progressBar2.Maximum; }));
 					MessageBox.Show("Installation Successful!  Visit " + this.webSiteAddress + "/ecommerce_shopping_cart_software/admin/index.php to administrate your online store and visit " + this.webSiteAddress + "/ecommerce_shopping_cart_software/index.php to see your online store's catalog.  These links are available in your start menu as well.  Use your database username and database password to login to the admin.");
 				}
 			}
@@ -1332,9 +1326,7 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 				targetDirectory = System.Environment.CurrentDirectory;
 			}
 
-			string escsPath = targetDirectory + "\\ecommerce_shopping_cart_software";
-			
-			return escsPath;
+			return targetDirectory + "\\ecommerce_shopping_cart_software";
 		}
 
 
@@ -1471,17 +1463,14 @@ namespace EcommerceShoppingCartSoftwareInstallerUI
 				req.Method="GET";
 
 				System.IO.StreamReader reader = new System.IO.StreamReader(req.GetResponse().GetResponseStream());
-				string returnString = null;
 				try
 				{
-					returnString = reader.ReadToEnd(); 
+					relativePath = reader.ReadToEnd(); 
 				}
 				finally
 				{
 					reader.Close(); // close the datastream (and the response), also on a failed read
 				}
-
-				relativePath = returnString;
 
 				
 				// split off everything past the %%%.  What is left is our document root

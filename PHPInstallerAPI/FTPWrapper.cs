@@ -319,9 +319,8 @@ namespace PHPInstallerAPI
 						ftp . PutFile ( localFilePath, "find_document_root.php" ); 
 					} 
 				} 
-				catch ( Exception ex ) 
+				catch 
 				{ 
-					ex.ToString(); 
 				} // end catch 
 			} 
 			finally 
